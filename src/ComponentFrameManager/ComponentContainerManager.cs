@@ -156,16 +156,21 @@ namespace ComponentFrameManager
         public void Init(string FrmXMLPath, string FrameID, string Parmsg)
         {
             string FrmXmlFile = FrmXMLPath + FrameID + ".xml";
-            if (!File.Exists(FrmXmlFile))
+            string _FrameXml;
+            if (File.Exists(FrmXmlFile))
             {
-                string _ReturnValue = DataCommunication.GetInstance().GetFrame(ServerIP, ServiceID, Port, FrameID, AppCode);
-                if (_ReturnValue.StartsWith("ERROR", StringComparison.OrdinalIgnoreCase))
-                    throw new Exception(_ReturnValue);
+                _FrameXml = File.ReadAllText(FrmXmlFile);
+            }
+            else
+            {
+                _FrameXml = DataCommunication.GetInstance().GetFrame(ServerIP, ServiceID, Port, FrameID, AppCode);
+                if (_FrameXml.StartsWith("ERROR", StringComparison.OrdinalIgnoreCase))
+                    throw new Exception(_FrameXml);
                 Directory.CreateDirectory(FrmXMLPath);
-                File.WriteAllText(FrmXmlFile, _ReturnValue);
+                File.WriteAllText(FrmXmlFile, _FrameXml);
             }
             vFrameXmlDoc = new XmlDocument();
-            vFrameXmlDoc.LoadXml(File.ReadAllText(FrmXmlFile));
+            vFrameXmlDoc.LoadXml(_FrameXml);
         }
 
         /// <summary>
