@@ -217,7 +217,7 @@ namespace ComponentFrameManager
             foreach (ComponentInstanceInfo _Info in vComponentInsList.Values)
             {
                 IDataSourceManager _DataSoureManager = _Info.ComponentInstance as IDataSourceManager;
-                if (_DataSoureManager != null && ((System.Data.DataSet)_DataSoureManager.GetDataSet()).HasChanges())
+                if (_DataSoureManager != null && _DataSoureManager.GetDataSet() is System.Data.DataSet _DataSet && _DataSet.HasChanges())
                     return false;
             }
             return true;

@@ -145,6 +145,12 @@ namespace BuildFrameWithResouceID.Tests
             build.SaveCompentIntanceDataSource(vForm, "nosuchtable");
             Assert.True(build.CallCloseFrame(vForm));
             Assert.Equal("张无忌", ReadFirstName(file));
+
+            UnloadedDataSourceManager unloaded = new UnloadedDataSourceManager();
+            ((IComponentFrame)((ContainerTagValue)vForm.Tag).TargetObject).GetAllChildFrameComponentInsList()["dsCustomer"].ComponentInstance = unloaded;
+            build.SaveCompentIntanceDataSource(vForm, "customer");
+            Assert.True(unloaded.SavedAll);
+            Assert.True(build.CallCloseFrame(vForm));
         }
 
         static string ReadFirstName(string file)
@@ -152,6 +158,38 @@ namespace BuildFrameWithResouceID.Tests
             DataTable table = new DataTable();
             table.ReadXml(file);
             return (string)table.Rows[0]["name"];
+        }
+
+        /// <summary>
+        /// 数据集尚未加载的数据源管理组件
+        /// </summary>
+        class UnloadedDataSourceManager : IDataSourceManager
+        {
+            public bool SavedAll;
+
+            public event EventHandler LoadDataCompleted
+            {
+                add
+                {
+                }
+                remove
+                {
+                }
+            }
+
+            public object GetDataSet()
+            {
+                return null;
+            }
+
+            public void Save(string vDataSoureName)
+            {
+            }
+
+            public void SaveAll()
+            {
+                SavedAll = true;
+            }
         }
     }
 }

@@ -203,7 +203,7 @@ namespace BuildFrameWithResouceID
                     if (!(string.IsNullOrEmpty(vDataSoureName)))
                     {
                         DataSet _TempDataset = _DataSoureManager.GetDataSet() as DataSet;
-                        if (_TempDataset.Tables.Contains(vDataSoureName))
+                        if (_TempDataset != null && _TempDataset.Tables.Contains(vDataSoureName))
                         {
                             _DataSoureManager.Save(vDataSoureName);
                         }
@@ -293,7 +293,7 @@ namespace BuildFrameWithResouceID
                     object datas = _IDataSourceManager.GetDataSet();
                     if (!(datas == null))
                     {
-                        args.CurrentDataSet = (DataSet)datas;
+                        args.CurrentDataSet = datas as DataSet;
                     }
                     else
                     {
