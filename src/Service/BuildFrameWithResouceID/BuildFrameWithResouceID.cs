@@ -54,7 +54,7 @@ namespace BuildFrameWithResouceID
             {
                 //初始化一个新的窗口控件，将其作为框架的一个容器
                 if (vParentControl == null)
-                    vParentControl = NewControlControl(FrameText);
+                    vParentControl = NewFormControl(FrameText);
                 ComponentFrameManager.ComponentContainerManager _TempComFrame = new ComponentFrameManager.ComponentContainerManager(vParentControl);
                 _TempComFrame.FrameID = FrameID;
                 _TempComFrame.ServerIP = vDSConfigObject.ServerIP;
@@ -105,7 +105,7 @@ namespace BuildFrameWithResouceID
         /// 新建一个窗口控件
         /// </summary>
         /// <param name="Text"></param>
-        private System.Windows.Forms.Control NewControlControl(string Text)
+        private System.Windows.Forms.Control NewFormControl(string Text)
         {
             //初始化一个新的窗口控件，将其作为框架的一个容器
             System.Windows.Forms.Form tempForm = new System.Windows.Forms.Form();
