@@ -63,9 +63,7 @@ namespace BuildFrameWithResouceID
                 _TempComFrame.XTID = vDSConfigObject.SystemID;
                 _TempComFrame.AppCode = vDSConfigObject.AppCode;
 
-                string AppCode = vDSConfigObject.AppCode;
-
-                string FrmXMLPath = string.Format("{0}\\{1}\\", SystemConst.vFrameModeDir, AppCode);
+                string FrmXMLPath = string.Format("{0}\\{1}\\", SystemConst.vFrameModeDir, vDSConfigObject.AppCode);
 
                 string FrmXmlFile = string.Format("{0}{1}.xml", FrmXMLPath, FrameID);
 
@@ -133,7 +131,7 @@ namespace BuildFrameWithResouceID
                     XmlNode ResourceNode = ResourceXmlDoc.SelectSingleNode("resource");
                     if (ResourceNode != null)
                     {
-                        string strType = ResourceNode.Attributes["type"].Value.ToString();
+                        string strType = ResourceNode.Attributes["type"].Value;
                         switch (strType)
                         {
                             case "0"://框架
